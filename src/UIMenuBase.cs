@@ -314,7 +314,7 @@ public class UIMenuBase : MonoBehaviour
 			return;
 		} else if ("SettingsBtn".Equals (btnname)) {
 		    // Inverse of OnSensitivity: LingMinDu 0.53 gives slider 0.5.
-		    SensitivitySlider.sliderValue = (int)((Data.LingMinDu - 0.03f) * 100) * 0.01f;
+		    SensitivitySlider.sliderValue = (int)((Data.LingMinDu - 0.03f) * 100 + 0.5f) * 0.01f;
 			ShowMenuBase (Data.GState.GAME_SETTING);
 			return;
 		} else if ("WeaponsBtn".Equals (btnname)) {
