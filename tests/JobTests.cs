@@ -278,6 +278,7 @@ public class JobTests
 		Assert.Equal (Data.GState.GAME_PLAY, Data.YouxiZhuangTai);
 		new GameObject ("Gangster") { tag = "Gangsters" };
 		new GameObject ("Dying") { tag = "GangstersDeath" };
+		PlayerPrefs.SetInt ("ZiDanShu", 0);
 		Data.ZiDanShu = 42;
 		UIGameIn.instance.GameInBtnClick ("PauseBtn");
 		UIGamePause.instance.PauseUIBtnClick ("Menu");
@@ -343,6 +344,7 @@ public class JobTests
 		Assert.Equal (6, Data.GuanKaMoShi_DiTu1);
 		Data.MoShi = Data.Mode.Custom;
 		Data.RewardScores = 80;
+		PlayerPrefs.SetInt ("ZiDingYiMoShi_FenShu1", 0);
 		int wins = PlayerPrefs.GetInt ("ShengLiShu", 0);
 		EndGame (true);
 		Assert.Equal (wins + 1, PlayerPrefs.GetInt ("ShengLiShu", 0));
@@ -363,7 +365,7 @@ public class JobTests
 		Assert.Equal (100, Data.ZiDingYiMoShi_DiRenShu);
 		Data.BaoCunDiRenShu (2);
 		Menu.MenuBaseBtnClick ("TReduce");
-		Assert.Equal (2, PlayerPrefs.GetInt ("ZiDingYiMoShi_DiRenShu", 0));
+		Assert.Equal (2, Data.ZiDingYiMoShi_DiRenShu);
 	}
 
 	[Fact]
