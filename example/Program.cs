@@ -11,7 +11,7 @@ public static class Program
 
 	public static void Main ()
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scene.Build ();
 		PlayerLoop.Frame ();
 		Print ();

@@ -31,7 +31,7 @@ public static class Scene
 		menu.SensitivityVauleText = Child<UILabel> ("SensitivityVauleText", setting);
 		menu.MapSkybox = new Material { name = "MapSkybox" };
 		menu.ModeDescText = Child<UILabel> ("ModeDescText", levelUI);
-		menu.MapPositions = Enumerable.Range (0, 4).Select (i => Child<UISprite> ("MapPosition" + (i + 1), levelUI, new Vector3 (-300 + 200 * i, 150, 0))).ToArray ();
+		menu.MapPositions = Enumerable.Range (0, 4).Select (i => Child<UISprite> ("MapPosition" + (i + 1), levelUI, true, new Vector3 (-300 + 200 * i, 150, 0))).ToArray ();
 		menu.MapSelectedIcon = Obj ("MapSelectedIcon", levelUI);
 		GameObject custom = menu.CustomSetShow = Obj ("CustomSetShow", levelUI);
 		menu.IntelligentSlider = Child<UISlider> ("IntelligentSlider", custom);
@@ -52,9 +52,9 @@ public static class Scene
 		}
 
 		UIGameInMsg msg = root.AddComponent<UIGameInMsg> ();
-		msg.EBloodSlider = Child<UISlider> ("EBloodSlider", root, new Vector3 (0, 200, 0), false);
-		msg.EMsgText = Child<UILabel> ("EMsgText", root, new Vector3 (0, 100, 0), false);
-		msg.WaveText = Child<UILabel> ("WaveText", root, new Vector3 (-300, 0, 0), false);
+		msg.EBloodSlider = Child<UISlider> ("EBloodSlider", root, false, new Vector3 (0, 200, 0));
+		msg.EMsgText = Child<UILabel> ("EMsgText", root, false, new Vector3 (0, 100, 0));
+		msg.WaveText = Child<UILabel> ("WaveText", root, false, new Vector3 (-300, 0, 0));
 
 		root.AddComponent<UIGamePause> ().PauseUIObj = Obj ("PauseUIObj", root);
 
@@ -92,7 +92,7 @@ public static class Scene
 		return g;
 	}
 
-	static T Child<T> (string name, GameObject parent, Vector3 localPosition = default, bool shown = true) where T : Component, new()
+	static T Child<T> (string name, GameObject parent, bool shown = true, Vector3 localPosition = default) where T : Component, new()
 	{
 		return Obj (name, parent, shown, localPosition).AddComponent<T> ();
 	}
