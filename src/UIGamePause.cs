@@ -48,9 +48,8 @@ public class UIGamePause : MonoBehaviour
             Time.timeScale = 1;
             PauseUIObj.SetActive(false);
             Data.BaoCunZiDan();
-            GameObject[] gs = null;
             // Enemies are removed under both tags, dying and living, before leaving the level.
-            gs = GameObject.FindGameObjectsWithTag("GangstersDeath");
+            GameObject[] gs = GameObject.FindGameObjectsWithTag("GangstersDeath");
             for (int i = 0; i < gs.Length; i++)
             {
                 Destroy(gs[i]);

@@ -171,7 +171,7 @@ public class UIMenuBase : MonoBehaviour
 			break;
 		case Data.GState.GAME_MAP:
 			// Inverse of OnIntelligent: DiRenZhiLi 51 gives slider 0.5.
-			IntelligentSlider.sliderValue = (int)(Data.DiRenZhiLi - 1f) * 0.01f;
+			IntelligentSlider.sliderValue = (Data.DiRenZhiLi - 1) * 0.01f;
 			Data.YouxiZhuangTai = Data.GState.GAME_MAP;
 			MenuBaseUI.SetActive (true);
 			SelectLevelUI.SetActive (true);
@@ -344,98 +344,95 @@ public class UIMenuBase : MonoBehaviour
 		}
 		
 		// Buttons below are only handled while in GAME_MAP.
-		Data.GState kzstate = Data.YouxiZhuangTai;
-		{
-			switch (kzstate) {
-			case Data.GState.GAME_MAP: {
-					if ("Map1Btn".Equals (btnname)) {
-						Data.CurMapIndex = 1;
-						
-						SelectLevelSelect (false);
-					} else if ("Map2Btn".Equals (btnname)) {
-						Data.CurMapIndex = 2;
-						
-						SelectLevelSelect (false);
-					} else if ("Map3Btn".Equals (btnname)) {
-						Data.CurMapIndex = 3;
-						
-						SelectLevelSelect (false);
-					} else if ("Map4Btn".Equals (btnname)) {
-						Data.CurMapIndex = 4;
-						
-						SelectLevelSelect (false);
-					} else if ("PreBtn".Equals (btnname)) {
-						if (currentPage <=0) {
-							return;
-						}
-						currentPage--;
-						SelectLevelSelect (false);
-					} else if ("NextBtn".Equals (btnname)) {
-						// Paging stops once currentPage reaches pageNum.
-						if (currentPage >=pageNum) {
-							return;
-						}
-						currentPage++;
-						SelectLevelSelect (false);
-					} else if ("ChangeModeBtn".Equals (btnname)) {
-						if (Data.MoShi == Data.Mode.Custom) {
-							Data.MoShi = Data.Mode.Level;
-						} else {
-							Data.MoShi = Data.Mode.Custom;
-						}
-						if (Data.MoShi == Data.Mode.Level) {
-							LevelShow.gameObject.SetActive (true);
-							CustomSetShow.SetActive (false);
-							SelectLevelSelect (false);
-						} else {
-							ShowCustomData ();
-							LevelShow.gameObject.SetActive (false);
-							CustomSetShow.SetActive (true);
-						}
+		switch (Data.YouxiZhuangTai) {
+		case Data.GState.GAME_MAP: {
+				if ("Map1Btn".Equals (btnname)) {
+					Data.CurMapIndex = 1;
+					
+					SelectLevelSelect (false);
+				} else if ("Map2Btn".Equals (btnname)) {
+					Data.CurMapIndex = 2;
+					
+					SelectLevelSelect (false);
+				} else if ("Map3Btn".Equals (btnname)) {
+					Data.CurMapIndex = 3;
+					
+					SelectLevelSelect (false);
+				} else if ("Map4Btn".Equals (btnname)) {
+					Data.CurMapIndex = 4;
+					
+					SelectLevelSelect (false);
+				} else if ("PreBtn".Equals (btnname)) {
+					if (currentPage <=0) {
+						return;
 					}
-					// zi ding yi mo shi
-					if ("TAdd".Equals (btnname)) {
-						// Custom enemy count stays within 2..100 and is saved on each step.
-						if (Data.ZiDingYiMoShi_DiRenShu >= 100) {
-							return;
-						}
-						Data.BaoCunDiRenShu (++Data.ZiDingYiMoShi_DiRenShu);
-						EnemyCountText.text = "" + Data.ZiDingYiMoShi_DiRenShu;
-					} else if ("TReduce".Equals (btnname)) {
-						if (Data.ZiDingYiMoShi_DiRenShu <= 2) {
-							return;
-						}
-						Data.BaoCunDiRenShu (--Data.ZiDingYiMoShi_DiRenShu);
-						EnemyCountText.text = "" + Data.ZiDingYiMoShi_DiRenShu;
+					currentPage--;
+					SelectLevelSelect (false);
+				} else if ("NextBtn".Equals (btnname)) {
+					// Paging stops once currentPage reaches pageNum.
+					if (currentPage >=pageNum) {
+						return;
 					}
-					else if (btnname.StartsWith ("Level")) {
-						// Button suffix plus page offset: "Level3" on page 1 gives level 13.
-						int cur = int.Parse (btnname.Replace ("Level", string.Empty)) + pageLevelNum * currentPage ;
-						// update cursor ui
-						int openLevel = 1;
-						switch (Data.CurMapIndex) {
-						case 1:
-							openLevel = Data.GuanKaMoShi_DiTu1;
-							break;
-						case 2:
-							openLevel = Data.GuanKaMoShi_DiTu2;
-							break;
-						case 3:
-							openLevel = Data.GuanKaMoShi_DiTu3;
-							break;
-						case 4:
-							openLevel = Data.GuanKaMoShi_DiTu4;
-							break;
-						}
-						// Clicks on locked levels are ignored.
-						if (cur <= openLevel) {
-							selectLevel = cur;
-							SelectLevelSelect (true);
-						}
+					currentPage++;
+					SelectLevelSelect (false);
+				} else if ("ChangeModeBtn".Equals (btnname)) {
+					if (Data.MoShi == Data.Mode.Custom) {
+						Data.MoShi = Data.Mode.Level;
+					} else {
+						Data.MoShi = Data.Mode.Custom;
+					}
+					if (Data.MoShi == Data.Mode.Level) {
+						LevelShow.gameObject.SetActive (true);
+						CustomSetShow.SetActive (false);
+						SelectLevelSelect (false);
+					} else {
+						ShowCustomData ();
+						LevelShow.gameObject.SetActive (false);
+						CustomSetShow.SetActive (true);
 					}
 				}
-				break;
+				// zi ding yi mo shi
+				if ("TAdd".Equals (btnname)) {
+					// Custom enemy count stays within 2..100 and is saved on each step.
+					if (Data.ZiDingYiMoShi_DiRenShu >= 100) {
+						return;
+					}
+					Data.BaoCunDiRenShu (++Data.ZiDingYiMoShi_DiRenShu);
+					EnemyCountText.text = "" + Data.ZiDingYiMoShi_DiRenShu;
+				} else if ("TReduce".Equals (btnname)) {
+					if (Data.ZiDingYiMoShi_DiRenShu <= 2) {
+						return;
+					}
+					Data.BaoCunDiRenShu (--Data.ZiDingYiMoShi_DiRenShu);
+					EnemyCountText.text = "" + Data.ZiDingYiMoShi_DiRenShu;
+				}
+				else if (btnname.StartsWith ("Level")) {
+					// Button suffix plus page offset: "Level3" on page 1 gives level 13.
+					int cur = int.Parse (btnname.Replace ("Level", string.Empty)) + pageLevelNum * currentPage ;
+					// update cursor ui
+					int openLevel = 1;
+					switch (Data.CurMapIndex) {
+					case 1:
+						openLevel = Data.GuanKaMoShi_DiTu1;
+						break;
+					case 2:
+						openLevel = Data.GuanKaMoShi_DiTu2;
+						break;
+					case 3:
+						openLevel = Data.GuanKaMoShi_DiTu3;
+						break;
+					case 4:
+						openLevel = Data.GuanKaMoShi_DiTu4;
+						break;
+					}
+					// Clicks on locked levels are ignored.
+					if (cur <= openLevel) {
+						selectLevel = cur;
+						SelectLevelSelect (true);
+					}
+				}
 			}
+			break;
 		}
 	}
 
@@ -450,8 +447,7 @@ public class UIMenuBase : MonoBehaviour
 	/// </summary>
 	void CreateMap (int index)
 	{
-		GameObject[] gs = null;
-		gs = GameObject.FindGameObjectsWithTag ("MAP");
+		GameObject[] gs = GameObject.FindGameObjectsWithTag ("MAP");
 		for (int i = 0; i < gs.Length; i++) {
 			DestroyImmediate (gs [i]);
 		
