@@ -24,7 +24,7 @@ public class UIGameInMsg : MonoBehaviour
 	/// Rise speed scales with screen height, 100 units/s per 480 px: a 960 px tall screen moves the
 	/// kill message up at 200 units/s.
 	/// </summary>
-	Vector3 moveVec3 = new Vector3(0, 100f * Screen.height / 480f, 0);
+	Vector3 moveMsg = new Vector3(0, 100f * Screen.height / 480f, 0);
 	/// <summary>
 	/// Slide speed scales with screen width, 480 units/s per 800 px: a 1600 px wide screen moves
 	/// the wave banner at 960 units/s.
@@ -85,7 +85,7 @@ public class UIGameInMsg : MonoBehaviour
             {
                 if (EMsgText.gameObject.active)
                 {
-                    EMsgText.transform.Translate(moveVec3 * Time.deltaTime);
+                    EMsgText.transform.Translate(moveMsg * Time.deltaTime);
                 }
             }
 		}

@@ -119,9 +119,9 @@ public class UIGameOver : MonoBehaviour
 	/// <summary>
 	/// The ad is requested first; the screen fills 0.5 s later, reading the isGameWin stored here.
 	/// </summary>
-	public void ShowGameOverUI (bool bw)
+	public void ShowGameOverUI (bool bWin)
 	{
-		isGameWin = bw;
+		isGameWin = bWin;
 	    RiseSdk.Instance.ShowAd("passlevel");
 		Invoke ("ShowGameOverDelay", 0.5f);
 	}
