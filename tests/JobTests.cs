@@ -6,8 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, then the rules they rest on. Each loads the scene as the
-/// start does and drives it as the player and the rest of the game do.
+/// One test for each thing the player does, then the rules they rest on. Each loads the scene
+/// as the start does and drives it as the player and the rest of the game do.
 /// </summary>
 public class JobTests
 {
@@ -50,7 +50,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_MainMenuOpensMapSelectionShopSettingsAndExit ()
+	public void MainMenuOpensMapSelectionShopSettingsAndExit ()
 	{
 		Load ();
 		UIMainMenu.instance.MainMenuBtnClick ("PlayBtn");
@@ -67,7 +67,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_EscapeActsByGameState ()
+	public void EscapeActsByGameState ()
 	{
 		Load ();
 		RiseSdk.Instance.Last = null;
@@ -96,7 +96,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_MapSelectionOpensUnlockedMapsAndAsksAnAdForLockedOnes ()
+	public void MapSelectionOpensUnlockedMapsAndAsksAnAdForLockedOnes ()
 	{
 		Load ();
 		PlayerPrefs.SetInt ("DiTuJieSuo1", 1);
@@ -114,7 +114,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_MenuPanelsShowTheirPartsAndMoveBetweenMenus ()
+	public void MenuPanelsShowTheirPartsAndMoveBetweenMenus ()
 	{
 		Load ();
 		Data.ShiYongQiang = 3;
@@ -139,7 +139,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_LevelSetupShowsLocksFromProgressAndMovesTheCursor ()
+	public void LevelSetupShowsLocksFromProgressAndMovesTheCursor ()
 	{
 		Load ();
 		Data.MoShi = Data.Mode.Level;
@@ -169,7 +169,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_CustomModeSwitchesAndSavesTheEnemyCount ()
+	public void CustomModeSwitchesAndSavesTheEnemyCount ()
 	{
 		Load ();
 		Data.MoShi = Data.Mode.Level;
@@ -190,7 +190,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_PlayInLevelSetupStartsTheGameHalfASecondAfterAnAd ()
+	public void PlayInLevelSetupStartsTheGameHalfASecondAfterAnAd ()
 	{
 		Load ();
 		OpenLevelSetup ();
@@ -209,7 +209,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_SettingsTogglesFlipSaveAndTakeEffect ()
+	public void SettingsTogglesFlipSaveAndTakeEffect ()
 	{
 		Load ();
 		PlayerPrefs.SetInt ("ismusic", 1);
@@ -232,7 +232,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_NoticesShowForTheirTimeAndOnlyInPlay ()
+	public void NoticesShowForTheirTimeAndOnlyInPlay ()
 	{
 		Load ();
 		UIGameInMsg msg = Get<UIGameInMsg> ();
@@ -266,7 +266,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_PauseStopsTimeAndMenuLeavesTheGame ()
+	public void PauseStopsTimeAndMenuLeavesTheGame ()
 	{
 		Load ();
 		Play ();
@@ -292,7 +292,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_ResultScreenShowsAndSavesTheGame ()
+	public void ResultScreenShowsAndSavesTheGame ()
 	{
 		Load ();
 		Data.MoShi = Data.Mode.Level;
